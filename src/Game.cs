@@ -109,6 +109,11 @@ public class Game : MonoBehaviour
 	public AudioClip CeramicGlassClinkAudioClip;
 	public AudioClip[] ThudSounds;
 	public AudioClip TinAudioClip;
+	public AudioClip CoinCollectAudioClip;
+
+	//coins and gems
+	public CoinsManager CoinsManager;
+	public GameObject DiamondParticlePrefab;
 
 	public GameObject TimerLabel;
 	public GameObject ActionButton;
@@ -165,6 +170,9 @@ public class Game : MonoBehaviour
 
 	private int itemInteractScoreAmt = 10;
 	private int achievementScoreAmt = 10;
+	private int behaviourScoreAmt = 10;
+
+	private List<PeopleBehavior> countedBehaviours = new List<PeopleBehavior>();
 
 	private List<string> usedItemInteractionGroups = new List<string>();
 
@@ -199,7 +207,7 @@ public class Game : MonoBehaviour
 		}
 	}
 
-	//based on achivement numebr and itemInteract objects calcuate the max score
+	//based on achivement numebr, itemInteract objects and people calcuate the max score
 	void CalculateLevelPoints()
 	{
 		var groupNames = new List<string>();
@@ -232,7 +240,8 @@ public class Game : MonoBehaviour
 				groupNames.Add(achievement.AchievementGroup);
 			}
 		}
-		
+
+		levelMaxScore+=GameObject.FindObjectsOfType<PeopleBehavior>().Length * behaviourScoreAmt;
 	}
 
 	public void StartGameFromTutorial()
@@ -276,7 +285,13 @@ public class Game : MonoBehaviour
 
 	public void CountBehaviourInteraction(PeopleBehavior behavior)
 	{
-
+		// Each person counts once, however often the pet annoys them.
+		if(!countedBehaviours.Contains(behavior))
+		{
+			countedBehaviours.Add(behavior);
+			levelCurrentScore+=behaviourScoreAmt;
+			UpdateLevelProgress();
+		}
 	}
 
 	void UpdateLevelProgress()
@@ -410,6 +425,11 @@ public class Game : MonoBehaviour
 		GetComponent<AudioSource>().PlayOneShot(ThudSounds[Random.Range(0,ThudSounds.Length)]);
 	}
 
+	public void PlayCoinCollectSound()
+	{
+		GetComponent<AudioSource>().PlayOneShot(CoinCollectAudioClip);
+	}
+
 	void HideLevelUnlockPanel()
 	{
 		LevelUnlockedPanel.SetActive(false);
@@ -511,8 +531,13 @@ public class Game : MonoBehaviour
 	{
 		LoadLevelLabel.gameObject.SetActive(true);
 		LoadLevelLabel.text = text;
-		// Calls HideLoading by name, which this class does not define, so the label stays visible.
+		// Hides the label again after 2 seconds of scaled time.
 		Instance.Invoke("HideLoading",2);
+	}
+
+	void HideLoading()
+	{
+		LoadLevelLabel.gameObject.SetActive(false);
 	}
 
 	public void ShowHideActionButton(bool show) 

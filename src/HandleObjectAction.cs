@@ -45,6 +45,7 @@ public class HandleObjectAction : MonoBehaviour
 		// missing.
 		JoyStick = GameObject.Find("Move_Turn_Joystick");
 		HitButton = GameObject.Find("PunchButton");
+		joystickEvent = GetComponent<JoystickEventMecanim>();
 	}
 	
 	EasyJoystick easyJoystick 	
@@ -141,8 +142,6 @@ public class HandleObjectAction : MonoBehaviour
 				// Each timed action hides the controls after 0.1 s and restores them after that
 				// action's duration.
 				Invoke("KillJoystick", 0.1f);
-				// joystickEvent is never assigned in this class, so this call needs it set
-				// elsewhere.
 				joystickEvent.Scratch(CurrentActionObject);
 				Invoke("ReturnControllers", NumSecsDelayScratch);
 			break;

@@ -20,6 +20,11 @@ public class MultiplayerGame : MonoBehaviour
 	public float InactiveDisconnectTime = 300f;
 	private RigidbodyFPSController m_controller;
 	private Text m_loadingText;
+	public CoinsManagerMultiplayer CoinsManager;
+	public AudioClip CoinCollectAudioClip;
+	public AudioClip[] ThudSounds;
+	private double endedRoundStartTime;
+	private const string RoundsWonPrefsKey = "MultiplayerRoundsWon";
 
 	Text LoadingText
 	{
@@ -172,6 +177,73 @@ public class MultiplayerGame : MonoBehaviour
 
 	public void ShowScore(string itemName, int itemScore)
 	{
+		GameObject.Find("ScoreLabel").GetComponent<Text>().text = string.Format("+{0} {1}", itemScore, itemName);
+		// The round score is kept on the local player, so every client sees it.
+		PhotonNetwork.player.AddScore(itemScore);
+	}
+
+	public void PlayCoinCollectSound()
+	{
+		GetComponent<AudioSource>().PlayOneShot(CoinCollectAudioClip);
+	}
+
+	public void PlayThudSound()
+	{
+		GetComponent<AudioSource>().PlayOneShot(ThudSounds[Random.Range(0, ThudSounds.Length)]);
+	}
+
+	/// <summary>
+	/// MultiplayerTimer calls this every frame for about a second when a round ends; only the first
+	/// call of each round shows the winner and counts a win.
+	/// </summary>
+	public void EndGame()
+	{
+		double roundStartTime = FindObjectOfType<MultiplayerTimer>().StartTime;
+		if (roundStartTime == endedRoundStartTime)
+		{
+			return;
+		}
+		endedRoundStartTime = roundStartTime;
+
+		// The first player with the highest score wins.
+		PhotonPlayer winner = null;
+		foreach (var player in PhotonNetwork.playerList)
+		{
+			if (winner == null || player.GetScore() > winner.GetScore())
+			{
+				winner = player;
+			}
+		}
+		GameObject.Find("WinnerLabel").GetComponent<Text>().text = string.Format("{0} wins with {1} points!", winner.NickName, winner.GetScore());
+
+		if (winner == PhotonNetwork.player)
+		{
+			CountRoundWon();
+		}
+		// The next round counts from zero.
+		PhotonNetwork.player.SetScore(0);
+	}
+
+	void CountRoundWon()
+	{
+		int roundsWon = PlayerPrefs.GetInt(RoundsWonPrefsKey, 0) + 1;
+		PlayerPrefs.SetInt(RoundsWonPrefsKey, roundsWon);
+
+		string achievement = null;
+		switch (roundsWon)
+		{
+			case 1: achievement = "multi_achievementWonOnce"; break;
+			case 2: achievement = "multi_achievementWonTwice"; break;
+			case 5: achievement = "multi_achievementWonFive"; break;
+			case 10: achievement = "multi_achievementWonTen"; break;
+			case 25: achievement = "multi_achievementWonTwentyFive"; break;
+			case 50: achievement = "multi_achievementWonFifty"; break;
+			case 100: achievement = "multi_achievementWonHundred"; break;
+		}
+		if (achievement != null && LeaderboardServices.Instance)
+		{
+			LeaderboardServices.Instance.HandleAchievement(achievement);
+		}
 	}
 
 	public void ChangeEmoticon(string emoticon)

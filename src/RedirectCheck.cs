@@ -7,13 +7,14 @@ using System;
 public class RedirectCheck : MonoBehaviour {
 
 	public GameObject RedirectPanel;
+	public string ConfigURL = "http://config.example/apps/dogsim/config.txt";
 
 	// Use this for initialization
 	void Start () {
 		Debug.Log ("init ad");
 		Invoke ("PlayAds", 2.0f);
 		RedirectPanel.SetActive (false);
-		var requestURL = "http://config.example/apps/dogsim/config.txt";
+		var requestURL = ConfigURL;
 		
 		WWW www = new WWW(requestURL);
 		
