@@ -55,7 +55,12 @@ public static class IAPStoreManager
 
 	public static void RemoveDiamonds (int amount)
 	{
-		PlayerPrefs.SetInt (CoinsManager.DiamondsPrefsKey, GetNumDiamonds () - amount);
+		AddDiamonds (-amount);
+	}
+
+	static void AddDiamonds (int amount)
+	{
+		PlayerPrefs.SetInt (CoinsManager.DiamondsPrefsKey, GetNumDiamonds () + amount);
 	}
 
 	public static bool CheckUnlocked (string key)
@@ -93,7 +98,7 @@ public static class IAPStoreManager
 	{
 		IAPProductInfo product = Products [productId];
 		AddCoins (product.Coins);
-		PlayerPrefs.SetInt (CoinsManager.DiamondsPrefsKey, GetNumDiamonds () + product.Diamonds);
+		AddDiamonds (product.Diamonds);
 		SaveUnlocked (PurchasedPrefsKey, true);
 		if (BuildHouseGame.Instance) {
 			BuildHouseGame.Instance.UpdateCoinsUI ();

@@ -12,8 +12,13 @@ public class Interaction : MonoBehaviour
 	public Interaction FollowOnInteraction;
 	private AudioSource audioSource;
 
+	/// <summary>
+	/// A plain interactive object plays its sound and hands on to its follow-on.
+	/// </summary>
 	public virtual void HandleInteraction ()
 	{
+		StartAudio ();
+		HandleFollowOnInteraction ();
 	}
 
 	public void HandleFollowOnInteraction ()

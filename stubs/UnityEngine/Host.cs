@@ -35,10 +35,7 @@ namespace UnityEngine
 		/// <summary>Destroys every object and clears time, prefs, input, logs and the stand-ins' state.</summary>
 		public static void Reset ()
 		{
-			foreach (GameObject g in scene.ToArray ()) {
-				DestroyNow (g);
-			}
-			scene.Clear ();
+			DestroyScene ();
 			toDestroy.Clear ();
 			invokes.Clear ();
 			coroutines.Clear ();
@@ -72,13 +69,21 @@ namespace UnityEngine
 		/// <summary>Replaces the scene now with the one registered under that name.</summary>
 		public static void Load (string sceneName)
 		{
-			foreach (GameObject g in scene.ToArray ()) {
-				DestroyNow (g);
-			}
+			DestroyScene ();
 			Application.loadedLevelName = sceneName;
 			Action build;
 			if (Scenes.TryGetValue (sceneName, out build)) {
 				build ();
+			}
+		}
+
+		/// <summary>Destroys every scene object now, with those made while others are destroyed (OnDisable, OnDestroy).</summary>
+		static void DestroyScene ()
+		{
+			while (scene.Count > 0) {
+				foreach (GameObject g in scene.ToArray ()) {
+					DestroyNow (g);
+				}
 			}
 		}
 
