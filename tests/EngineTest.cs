@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in keeps static state, so tests run one at a time.
@@ -75,5 +76,23 @@ public abstract class EngineTest
 		GameObject g = Make (name, null, tag);
 		g.AddComponent<BoxCollider> ();
 		return g;
+	}
+
+	/// <summary>The start screen's shop panel, filled before it opens.</summary>
+	protected static Shop OpenShop ()
+	{
+		var startUI = Make<StartUI> ("StartUI");
+		startUI.ShopPanel = Make ("ShopPanel");
+		GameObject g = Make ("Shop", startUI.ShopPanel);
+		g.SetActive (false);
+		var shop = g.AddComponent<Shop> ();
+		shop.LoadingIcon = Make ("Spinner", g);
+		shop.StarterPackText = Make<Text> ("StarterPack", g);
+		shop.GemPackText = Make<Text> ("GemPack", g);
+		shop.BoxGoldText = Make<Text> ("BoxGold", g);
+		shop.PileGemsText = Make<Text> ("PileGems", g);
+		shop.BossPackText = Make<Text> ("BossPack", g);
+		g.SetActive (true);
+		return shop;
 	}
 }

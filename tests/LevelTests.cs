@@ -244,7 +244,7 @@ public class LevelTests : EngineTest
 	{
 		Game game = LoadHouse ();
 		Prime31.StoreBilling.AnswerPaidForTest (true);
-		IAPStoreManager.HandlePurchase ("petsim_gem_pack");
+		OpenShop ().PurchaseGemPack ();
 		Host.Step ();
 		Logs.Clear ();
 

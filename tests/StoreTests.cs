@@ -147,23 +147,6 @@ public class StoreTests : EngineTest
 		Assert.True (IAPStoreManager.CheckUnlocked ("HousePurchaseItem_TvSofa"));
 	}
 
-	Shop OpenShop ()
-	{
-		var startUI = Make<StartUI> ("StartUI");
-		startUI.ShopPanel = Make ("ShopPanel");
-		GameObject g = Make ("Shop", startUI.ShopPanel);
-		g.SetActive (false);
-		var shop = g.AddComponent<Shop> ();
-		shop.LoadingIcon = Make ("Spinner", g);
-		shop.StarterPackText = Make<Text> ("StarterPack", g);
-		shop.GemPackText = Make<Text> ("GemPack", g);
-		shop.BoxGoldText = Make<Text> ("BoxGold", g);
-		shop.PileGemsText = Make<Text> ("PileGems", g);
-		shop.BossPackText = Make<Text> ("BossPack", g);
-		g.SetActive (true);
-		return shop;
-	}
-
 	[Fact]
 	public void TheShopShowsPricesAndAnUnpaidPurchaseCreditsNothing ()
 	{
