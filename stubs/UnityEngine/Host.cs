@@ -321,7 +321,6 @@ namespace UnityEngine
 					}
 				}
 			}
-			copy.wasActive = false;
 			RefreshTree (copy);
 			return component != null ? map [component] : copy;
 		}
