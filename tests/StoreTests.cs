@@ -21,6 +21,7 @@ public class StoreTests : EngineTest
 		game.DiamondParticlePrefab = Host.Prefab (new GameObject ("Sparkle"));
 		var spawner = Make<CoinGemSpawner> ("Spawner");
 		spawner.CoinPrefab = Host.Prefab (new GameObject ("Coin"));
+		spawner.CoinPrefab.AddComponent<Coin> ();
 		spawner.DiamondPrefab = Host.Prefab (new GameObject ("Gem"));
 		spawner.DiamondPrefab.AddComponent<Diamond> ();
 		spawner.CoinSpawnPointsParent = Make ("CoinPoints");
@@ -48,7 +49,14 @@ public class StoreTests : EngineTest
 		Assert.False (gems [0]);
 		Assert.Equal (gemPosition, GameObject.Find ("Sparkle(Clone)").transform.position);
 
-		coins.AddCoins (25);
+		Coin coin = Object.FindObjectOfType<Coin> ();
+		coin.gameObject.SendMessage ("OnTriggerEnter", GameObject.Find ("Vase").GetComponent<Collider> ());
+		Host.Step ();
+		Assert.True (coin);
+		coin.gameObject.SendMessage ("OnTriggerEnter", GameObject.Find ("CharController").GetComponent<Collider> ());
+		Host.Step ();
+		Assert.False (coin);
+		Assert.Equal (coin.CoinValue, IAPStoreManager.GetNumCoins ());
 		Assert.Equal ("25", coins.CoinsText.text);
 	}
 
