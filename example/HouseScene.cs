@@ -37,7 +37,11 @@ public static class HouseScene
 
 		// The pet: the player object with its controllers, and the model of the pet "Shadow".
 		GameObject pet = Make ("CharController", root, "Player");
-		Make<Animator> ("Shadow", pet);
+		GameObject shadow = Make<Animator> ("Shadow", pet).gameObject;
+		Make<WearItems> ("WearItems", shadow);
+		foreach (string point in new[] { "HatPoint", "GlassesPoint", "MoustachePoint" }) {
+			Make (point, shadow).transform.localPosition = new Vector3 (0, 1.5f, 0.5f);
+		}
 		pet.AddComponent<AudioSource> ();
 		pet.AddComponent<RigidbodyFPSController> ();
 		pet.AddComponent<JoystickEventMecanim> ();

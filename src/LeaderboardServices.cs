@@ -333,9 +333,14 @@ public class LeaderboardServices : MonoBehaviour
             Debug.Log(string.Format("Save Score {0} to {1} : {2}", Game.TotalScore, leaderBoardId, leaderBoardId));
 
 
-            // Submits under the local key itself, not the LEADERBOARD_ID value held in
-            // LeaderboardMap.
-            AGSLeaderboardsClient.SubmitScore(leaderBoardId, isTimeTrial ? Game.TimeTrialScore : Game.TotalScore);
+            // Submits to the LEADERBOARD_ID that LeaderboardMap holds for the key; unknown keys are
+            // only logged and are never sent.
+            if (!LeaderboardMap.ContainsKey(leaderBoardId))
+            {
+                Debug.LogWarning("Missing Leaderboard : " + leaderBoardId);
+                return;
+            }
+            AGSLeaderboardsClient.SubmitScore(LeaderboardMap[leaderBoardId], isTimeTrial ? Game.TimeTrialScore : Game.TotalScore);
         }
         
     }

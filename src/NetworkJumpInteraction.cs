@@ -13,13 +13,17 @@ public class NetworkJumpInteraction : NetworkInteraction
 
 	private void OnTriggerEnter(Collider col)
 	{
-		// The trigger only awards score. Jump and audio run only through HandleInteraction.
+		// The trigger awards score; the local player's own pet also jumps, with the pad's audio.
 		if (col.tag == "Player" || col.tag == "DriveToObject" || col.tag == "CollideObject")
 		{
 			if (GetComponent<NetworkItemInteract>() != null)
 			{
 				GetComponent<NetworkItemInteract>().HandleInteractionScore(col.GetComponent<MultiplayerGame>());
 			}
+		}
+		if (col.tag == "Player" && col.GetComponent<MultiplayerGame>().PhotonView.isMine)
+		{
+			HandleInteraction(col.GetComponent<MultiplayerGame>());
 		}
 	}
 }

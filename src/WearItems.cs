@@ -26,6 +26,8 @@ public class WearItems : MonoBehaviour
 			return;
 		}
 		item.transform.parent = point.transform;
-		item.transform.ResetTransformation ();
+		item.transform.localPosition = Vector3.zero;
+		item.transform.localRotation = Quaternion.identity;
+		item.transform.localScale = Vector3.one;
 	}
 }

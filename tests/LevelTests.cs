@@ -12,10 +12,18 @@ public class LevelTests : EngineTest
 	[Fact]
 	public void LevelStartShowsTheTutorialOnceAndSetsUpTheLevel ()
 	{
+		Game.CurrentAccessory = "Hat";
+		GameObject hat = Host.Prefab (new GameObject ("Hat"));
+		hat.transform.position = new Vector3 (3, 3, 3);
+		hat.transform.localScale = new Vector3 (2, 2, 2);
+		Host.Assets ["Accessories/Hat"] = hat;
 		HouseScene.Register ();
 		Host.Load ("Game");
 		Host.Step ();
 		Game game = Game.Instance;
+		Transform hatPoint = GameObject.Find ("HatPoint").transform;
+		Assert.Equal (new Vector3 (0, 1.5f, 0.5f), hatPoint.GetChild (0).position);
+		Assert.Equal (Vector3.one, hatPoint.GetChild (0).localScale);
 
 		Assert.True (game.TutorialPanel.activeSelf);
 		Assert.False (game.Joystick.activeSelf);
@@ -218,7 +226,20 @@ public class LevelTests : EngineTest
 		Assert.True (game.TimeTrialCompletePanel.activeSelf);
 		Assert.False (game.TimerLabel.activeSelf);
 		Assert.Equal ("10", game.TimeTrialScoreText.text);
-		Assert.Single (Logs, l => l.Contains ("leaderboardHouse_time_trial 10"));
+		Assert.Single (Logs, l => l.Contains ("SubmitScore LEADERBOARD_ID_06 10"));
+	}
+
+	[Fact]
+	public void ATimeTrialWhereNoLeaderboardIsSendsNothingAndStillEnds ()
+	{
+		HouseScene.Register ();
+		Host.Scenes ["Beach"] = Host.Scenes ["Game"];
+		Host.Load ("Beach");
+		Host.Step ();
+		Game.Instance.StartTimeTrial ();
+		Game.Instance.StopTimeTrial ();
+		Assert.True (Game.Instance.TimeTrialCompletePanel.activeSelf);
+		Assert.False (Logged ("SubmitScore"));
 	}
 
 	[Fact]

@@ -35,8 +35,11 @@ public class OnlineTests : EngineTest
 		shadow.AddComponent<SkinnedMeshRenderer> ().enabled = false;
 		Make<WearItems> ("WearItems", shadow);
 		foreach (string point in new[] { "HatPoint", "GlassesPoint", "MoustachePoint" }) {
-			Make (point, shadow);
+			Make (point, shadow).transform.localPosition = new Vector3 (0, 1.5f, 0.5f);
 		}
+		GameObject hat = Host.Prefab (new GameObject ("Hat"));
+		hat.transform.position = new Vector3 (3, 3, 3);
+		Host.Assets ["Accessories/Hat"] = hat;
 		game.Pets = new[] { shadow, Make ("Kitty", player) };
 		Make<TextMesh> ("Name", player);
 		GameObject emoticon = Make<Emoticon> ("Emoticon", player).gameObject;
@@ -59,7 +62,10 @@ public class OnlineTests : EngineTest
 		Assert.True (shadow.gameObject.activeSelf);
 		Assert.False (game.transform.Find ("Kitty").gameObject.activeSelf);
 		Assert.True (shadow.GetComponent<SkinnedMeshRenderer> ().enabled);
-		Assert.Equal ("Hat(Clone)", shadow.Find ("HatPoint").GetChild (0).name);
+		Transform hat = shadow.Find ("HatPoint").GetChild (0);
+		Assert.Equal ("Hat(Clone)", hat.name);
+		Assert.Equal (shadow.Find ("HatPoint").position, hat.position);
+		Assert.NotEqual (Vector3.zero, hat.position);
 		Assert.StartsWith ("Shadow-", PhotonNetwork.player.NickName);
 		Assert.Null (game.GetComponentInChildren<TextMesh> ().text);
 		Assert.Equal (2, game.GetComponent<PhotonView> ().ObservedComponents.Count);
@@ -93,7 +99,11 @@ public class OnlineTests : EngineTest
 		ball.AddComponent<PhotonView> ();
 		var hit = ball.AddComponent<NetworkItemCollission> ();
 		GameObject pad = Make ("JumpPad");
-		pad.AddComponent<NetworkJumpInteraction> ();
+		pad.AddComponent<NetworkJumpInteraction> ().InteractionAudio = new AudioClip ();
+		GameObject rival = Make ("Rex", null, "Player");
+		rival.AddComponent<PhotonView> ().ownerId = PhotonNetwork.AddPlayer ("Rex").ID;
+		rival.AddComponent<RigidbodyFPSController> ();
+		rival.AddComponent<MultiplayerGame> ();
 		var padScore = pad.AddComponent<NetworkItemInteract> ();
 		padScore.ItemName = "Jump pad";
 		padScore.CollisionScore = 5;
@@ -110,8 +120,16 @@ public class OnlineTests : EngineTest
 		Assert.Equal (5, ball.GetComponent<Rigidbody> ().velocity.y);
 		ball.transform.position = new Vector3 (9, 9, 9);
 
+		float fallSpeed = game.GetComponent<Rigidbody> ().velocity.y;
+		pad.SendMessage ("OnTriggerEnter", rival.GetComponent<Collider> ());
+		Assert.Equal (fallSpeed, game.GetComponent<Rigidbody> ().velocity.y);
+		Assert.True (game.Controller.canJump);
+		Assert.Null (pad.GetComponent<AudioSource> ());
 		pad.SendMessage ("OnTriggerEnter", playerCollider);
 		pad.SendMessage ("OnTriggerEnter", playerCollider);
+		Assert.True (game.GetComponent<Rigidbody> ().velocity.y > 0);
+		Assert.False (game.Controller.canJump);
+		Assert.True (pad.GetComponent<AudioSource> ().isPlaying);
 		Assert.Equal (30, PhotonNetwork.player.GetScore ());
 		Assert.Equal ("+5 Jump pad", GameObject.Find ("ScoreLabel").GetComponent<Text> ().text);
 
