@@ -94,6 +94,6 @@ public class DadBehavior : PeopleBehavior {
 	}
 
 	void OnDisable(){
-		StopCoroutine(HandleGolf());
+		StopAllCoroutines();
 	}
 }

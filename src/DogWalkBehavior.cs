@@ -20,6 +20,6 @@ public class DogWalkBehavior : PeopleBehavior {
 		DogLead.SetActive (false);
 		Dog.GetComponent<Animator> ().SetTrigger ("trigger_runaway");
 		Dog.GetComponent<MoveToPointInteraction>().HandleInteraction ();
-		gameObject.tag = null;
+		gameObject.tag = "Untagged";
 	}
 }

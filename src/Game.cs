@@ -598,9 +598,9 @@ public class Game : MonoBehaviour
 
 	void SetCameraQuality()
 	{
-		// Cameras with a far clip of 150 or less keep their setting. The Camera.main checks below
-		// come after its first use here, so they never catch a missing camera.
-		if(Camera.main.farClipPlane <= 150f)
+		// Cameras with a far clip of 150 or less keep their setting; without a main camera nothing
+		// changes.
+		if(Camera.main && Camera.main.farClipPlane <= 150f)
 		{
 			return;
 		}

@@ -90,8 +90,7 @@ public class JoystickEventMecanim : MonoBehaviour
 		
 		PetAnimator.SetBool("jumping", true);
 		
-		// IsJumping becomes true 0.1 s after the jumping flag. A StopJump inside that window
-		// clears the flag without calling AnimIdle.
+		// IsJumping becomes true 0.1 s after the jumping flag, unless a StopJump comes first.
 		Invoke("StartJumping", 0.1f);
 	
 	}
@@ -108,6 +107,7 @@ public class JoystickEventMecanim : MonoBehaviour
 		}
 		
 		PetAnimator.SetBool("jumping", false);
+		CancelInvoke("StartJumping");
 		
 
 		// Only a jump that reached StartJumping returns the pet to idle.

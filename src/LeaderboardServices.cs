@@ -176,7 +176,7 @@ public class LeaderboardServices : MonoBehaviour
 
          
         AchievementsMap.Add("petsim_multi_achievementWonOnce", "ACHIEVEMENT_ID_101");
-        AchievementsMap.Add("petsim_multi_achievementWonTwice", "ACHIEVEMENT_ID_101");
+        AchievementsMap.Add("petsim_multi_achievementWonTwice", "ACHIEVEMENT_ID_107");
         AchievementsMap.Add("petsim_multi_achievementWonFive", "ACHIEVEMENT_ID_102");
         AchievementsMap.Add("petsim_multi_achievementWonTen", "ACHIEVEMENT_ID_103");
         AchievementsMap.Add("petsim_multi_achievementWonTwentyFive", "ACHIEVEMENT_ID_104");

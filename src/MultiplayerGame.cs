@@ -23,7 +23,6 @@ public class MultiplayerGame : MonoBehaviour
 	public CoinsManagerMultiplayer CoinsManager;
 	public AudioClip CoinCollectAudioClip;
 	public AudioClip[] ThudSounds;
-	private double endedRoundStartTime;
 	private const string RoundsWonPrefsKey = "MultiplayerRoundsWon";
 
 	Text LoadingText
@@ -193,18 +192,10 @@ public class MultiplayerGame : MonoBehaviour
 	}
 
 	/// <summary>
-	/// MultiplayerTimer calls this every frame for about a second when a round ends; only the first
-	/// call of each round shows the winner and counts a win.
+	/// MultiplayerTimer calls this once when a round ends: shows the winner and counts a win.
 	/// </summary>
 	public void EndGame()
 	{
-		double roundStartTime = FindObjectOfType<MultiplayerTimer>().StartTime;
-		if (roundStartTime == endedRoundStartTime)
-		{
-			return;
-		}
-		endedRoundStartTime = roundStartTime;
-
 		// The first player with the highest score wins.
 		PhotonPlayer winner = null;
 		foreach (var player in PhotonNetwork.playerList)

@@ -19,6 +19,7 @@ public class MultiplayerTimer : MonoBehaviour
     private static int SecondsPerTurn = 180;
 
     public double StartTime;
+    private double endedStartTime;
     private bool startRoundWhenTimeIsSynced;
 
     private const string StartTimeKey = "st";
@@ -161,10 +162,10 @@ public class MultiplayerTimer : MonoBehaviour
         if (TimerText && countdown >= 0)
             TimerText.text = string.Format("{0}:{1}", t.Minutes, t.Seconds.ToString("D2"));
 
-        // A window rather than an exact check, because a double sampled per frame rarely lands
-        // exactly on zero.
-        if (countdown <= 0 && countdown > -1)
+        // Once per round, on the first frame at or past zero, however long that frame was.
+        if (countdown <= 0 && this.endedStartTime != this.StartTime)
         {
+            this.endedStartTime = this.StartTime;
             MultiplayerGame.Instance.EndGame();
         }
 

@@ -16,7 +16,7 @@ public class NetworkJumpInteraction : NetworkInteraction
 		// The trigger awards score; the local player's own pet also jumps, with the pad's audio.
 		if (col.tag == "Player" || col.tag == "DriveToObject" || col.tag == "CollideObject")
 		{
-			if (GetComponent<NetworkItemInteract>() != null)
+			if (GetComponent<NetworkItemInteract>() != null && col.GetComponent<MultiplayerGame>() != null)
 			{
 				GetComponent<NetworkItemInteract>().HandleInteractionScore(col.GetComponent<MultiplayerGame>());
 			}

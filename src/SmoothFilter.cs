@@ -14,7 +14,10 @@ public class SmoothFilter : MonoBehaviour {
         {
             adjacentNeighbors = SmoothMeshUtils.findAdjacentNeighbors(sv, t, sv[i]);
             if (adjacentNeighbors.Count == 0)//处理孤立点，该点的邻域点数为0的情况。
+            {
+                vertices[i] = sv[i];
                 continue;
+            }
             tx = 0.0f;
             ty = 0.0f;
             tz = 0.0f;
@@ -35,15 +38,15 @@ public class SmoothFilter : MonoBehaviour {
     public static Vector3[] hcFilter(Vector3[] sv, Vector3[] pv, int[] t, float alpha, float beta)
     {
         // HC smoothing: a Laplacian pass first, then each vertex is pushed back by how far it and
-        // its neighbours moved.
+        // its neighbours moved from a blend of sv and the previous positions pv, weighted by alpha.
         Vector3[] tv = new Vector3[sv.Length];
         Vector3[] bi = new Vector3[sv.Length];
         tv = laplacianFilter(sv, t);
         for (int i = 0; i < tv.Length; i++)
         {
-            bi[i].x = tv[i].x - (alpha * sv[i].x + (1.0f - alpha) * sv[i].x);
-            bi[i].y = tv[i].y - (alpha * sv[i].y + (1.0f - alpha) * sv[i].y);
-            bi[i].z = tv[i].z - (alpha * sv[i].z + (1.0f - alpha) * sv[i].z);
+            bi[i].x = tv[i].x - (alpha * sv[i].x + (1.0f - alpha) * pv[i].x);
+            bi[i].y = tv[i].y - (alpha * sv[i].y + (1.0f - alpha) * pv[i].y);
+            bi[i].z = tv[i].z - (alpha * sv[i].z + (1.0f - alpha) * pv[i].z);
         }
         List<int> adjacentNeighborVertexIndexes = new List<int>();
         float tpv_x = 0.0f;
@@ -53,6 +56,8 @@ public class SmoothFilter : MonoBehaviour {
         {
             adjacentNeighborVertexIndexes.Clear();
             adjacentNeighborVertexIndexes = SmoothMeshUtils.findAdjacentNeighborIndexes(sv, t, sv[i]);
+            if (adjacentNeighborVertexIndexes.Count == 0)// an isolated vertex keeps its Laplacian result
+                continue;
             tpv_x = 0.0f;
             tpv_y = 0.0f;
             tpv_z = 0.0f;

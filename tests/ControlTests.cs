@@ -24,11 +24,19 @@ public class ControlTests : EngineTest
 		Assert.True (animator.GetBool ("trigger_idle"));
 
 		body.velocity = Vector3.zero;
-		pet.SendMessage ("OnCollisionStay", new Collision (Make ("Floor")));
+		var floor = new Collision (Make ("Floor"));
+		pet.SendMessage ("OnCollisionStay", floor);
 		Host.PressKey ("space");
 		Host.Step (0.02f);
 		Assert.Equal (Mathf.Sqrt (40) - 0.2f, body.velocity.y, 3);
 		Assert.True (animator.GetBool ("jumping"));
+
+		// Still on the floor at the next step: the jump stops, and the joystick drives the pet again.
+		pet.SendMessage ("OnCollisionStay", floor);
+		Host.Run (0.2f, 0.02f);
+		Assert.False (animator.GetBool ("jumping"));
+		joystick.Move (new Vector2 (0, 0.5f));
+		Assert.Equal (0.5f, animator.GetFloat ("move_speed"));
 
 		var capsule = pet.GetComponent<CapsuleCollider> ();
 		pet.GetComponent<RigidbodyFPSController> ().Punch ();

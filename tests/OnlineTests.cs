@@ -120,6 +120,7 @@ public class OnlineTests : EngineTest
 		Assert.Equal (5, ball.GetComponent<Rigidbody> ().velocity.y);
 		ball.transform.position = new Vector3 (9, 9, 9);
 
+		pad.SendMessage ("OnTriggerEnter", Actionable ("Kart", "CollideObject").GetComponent<Collider> ());
 		float fallSpeed = game.GetComponent<Rigidbody> ().velocity.y;
 		pad.SendMessage ("OnTriggerEnter", rival.GetComponent<Collider> ());
 		Assert.Equal (fallSpeed, game.GetComponent<Rigidbody> ().velocity.y);
@@ -179,8 +180,17 @@ public class OnlineTests : EngineTest
 		Host.Run (20, 0.05f);
 		Assert.True (timer.StartTime > firstRound);
 		game.ResetIdleTimer ();
-		Host.Run (181, 0.05f);
+		Host.Run (179, 0.05f);
+		Assert.StartsWith (PhotonNetwork.player.NickName, winner.text);
+		Host.Step (2.5f);
 		Assert.Equal ("Rex wins with 10 points!", winner.text);
+		Assert.Single (Logs, l => l.Contains ("UpdateAchievementProgress ACHIEVEMENT_ID_101"));
+
+		Host.Run (20, 0.05f);
+		game.ResetIdleTimer ();
+		game.ShowScore ("Coin", 30);
+		Host.Run (181, 0.05f);
+		Assert.Single (Logs, l => l.Contains ("UpdateAchievementProgress ACHIEVEMENT_ID_107"));
 		Assert.Single (Logs, l => l.Contains ("UpdateAchievementProgress ACHIEVEMENT_ID_101"));
 	}
 }

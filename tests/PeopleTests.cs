@@ -45,6 +45,7 @@ public class PeopleTests : EngineTest
 		Act ("Walker");
 		Assert.False (walker.WalkSpline.enabled);
 		Assert.False (walker.DogLead.activeSelf);
+		Assert.Equal ("Untagged", walker.tag);
 		Assert.True (dog.GetComponent<Animator> ().GetBool ("trigger_runaway"));
 		Host.Run (3.1f);
 		Assert.Equal (new Vector3 (10, 0, 0), dog.transform.position);
@@ -84,10 +85,15 @@ public class PeopleTests : EngineTest
 		putt.gameObject.SendMessage ("OnTriggerEnter", Make<BoxCollider> ("GolfHole"));
 		Assert.True (dadAnimator.GetBool ("cheer_trigger"));
 
+		dad.enabled = false;
+		dad.enabled = true;
+		Host.Run (10.5f);
+		Assert.Equal (2, Object.FindObjectsOfType<GolfBall> ().Length);
+
 		Act ("Dad");
 		Host.Run (12);
 		Assert.False (dad.GolfClub.activeSelf);
-		Assert.Single (Object.FindObjectsOfType<GolfBall> ());
+		Assert.Equal (2, Object.FindObjectsOfType<GolfBall> ().Length);
 	}
 
 	[Fact]

@@ -129,8 +129,7 @@ namespace UnityEngine
 			}
 			Broadcast ("Update");
 			foreach (Invocation invocation in invokes.ToArray ()) {
-				if (invocation.due <= Time.time) {
-					invokes.Remove (invocation);
+				if (invocation.due <= Time.time && invokes.Remove (invocation)) {
 					if (invocation.owner && invocation.owner.gameObject.activeInHierarchy) {
 						Call (invocation.owner, invocation.method);
 					}
@@ -395,6 +394,11 @@ namespace UnityEngine
 				return;
 			}
 			invokes.Add (new Invocation { owner = owner, method = method, due = Time.time + time });
+		}
+
+		internal static void CancelInvoke (MonoBehaviour owner, string method)
+		{
+			invokes.RemoveAll (i => i.owner == owner && i.method == method);
 		}
 
 		internal static Coroutine StartCoroutine (MonoBehaviour owner, IEnumerator routine)

@@ -130,6 +130,12 @@ namespace UnityEngine
 			Host.AddInvoke (this, methodName, time);
 		}
 
+		/// <summary>Drops the pending Invokes of that method on this component.</summary>
+		public void CancelInvoke (string methodName)
+		{
+			Host.CancelInvoke (this, methodName);
+		}
+
 		public Coroutine StartCoroutine (IEnumerator routine)
 		{
 			return Host.StartCoroutine (this, routine);
