@@ -26,8 +26,6 @@ public class WearItems : MonoBehaviour
 			return;
 		}
 		item.transform.parent = point.transform;
-		item.transform.localPosition = Vector3.zero;
-		item.transform.localRotation = Quaternion.identity;
-		item.transform.localScale = Vector3.one;
+		item.transform.ResetTransformation ();
 	}
 }
