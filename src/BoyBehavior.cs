@@ -13,9 +13,9 @@ public class BoyBehavior : PeopleBehavior {
 	enum BoyActivity{RemoteControlTank, ReadingBook}
 	private BoyActivity currentActivity;
 	void OnEnable(){
-		System.Array A = System.Enum.GetValues(typeof(BoyActivity));
+		System.Array activities = System.Enum.GetValues(typeof(BoyActivity));
 		// The integer Range excludes its upper bound, so each activity has an equal chance.
-		currentActivity = (BoyActivity)A.GetValue(Random.Range(0,A.Length));
+		currentActivity = (BoyActivity)activities.GetValue(Random.Range(0,activities.Length));
 		Debug.Log (currentActivity);
 
 		if(currentActivity == BoyActivity.RemoteControlTank){

@@ -66,9 +66,9 @@ public class CoinGemSpawner : MonoBehaviour
 		NumDiamondsToSpawn = Mathf.Min (diamondSpawnTransforms.Length, NumDiamondsToSpawn);
 
 		for (int j = 0; j < NumDiamondsToSpawn; j++) {
-			GameObject coin = Instantiate (DiamondPrefab) as GameObject;
-			coin.transform.parent = diamondSpawnTransforms [j];
-			coin.transform.localPosition = Vector3.zero;
+			GameObject diamond = Instantiate (DiamondPrefab) as GameObject;
+			diamond.transform.parent = diamondSpawnTransforms [j];
+			diamond.transform.localPosition = Vector3.zero;
 		}
 	}
 

@@ -25,8 +25,8 @@ public class DadBehavior : PeopleBehavior {
 
 	void OnEnable () {
 		GolfClub.SetActive (true);
-		System.Array A = System.Enum.GetValues(typeof(DadActivity));
-		currentActivity = (DadActivity)A.GetValue(Random.Range(0,A.Length));
+		System.Array activities = System.Enum.GetValues(typeof(DadActivity));
+		currentActivity = (DadActivity)activities.GetValue(Random.Range(0,activities.Length));
 
 		// The first enable records the spawn position, and later enables return to it. A position
 		// of exactly the origin counts as unrecorded.

@@ -166,7 +166,7 @@ public class Game : MonoBehaviour
 	/// <summary>
 	/// Place names in unlock order; these must match the keys of LevelDict.
 	/// </summary>
-	string[] levelOrder = new string[] {"House", "Garden", "School", "Farm", "Playground"};
+	string[] placeUnlockOrder = new string[] {"House", "Garden", "School", "Farm", "Playground"};
 
 	private int itemInteractScoreAmt = 10;
 	private int achievementScoreAmt = 10;
@@ -319,21 +319,21 @@ public class Game : MonoBehaviour
 	void CheckLevelUnlock()
 	{
 		// Gives null if the loaded scene is not in LevelDict. IndexOf then returns -1, so the next
-		// place is levelOrder[0].
+		// place is placeUnlockOrder[0].
 		var currentLevel = (from x in LevelDict where x.Value == Application.loadedLevelName select x.Key).FirstOrDefault();
 
-		var NextLevelName = string.Empty;
-		int currentIndex = System.Array.IndexOf(levelOrder, currentLevel);
-		if(currentIndex + 1 < levelOrder.Length)
+		var nextLevelName = string.Empty;
+		int currentIndex = System.Array.IndexOf(placeUnlockOrder, currentLevel);
+		if(currentIndex + 1 < placeUnlockOrder.Length)
 		{ 
-			NextLevelName = levelOrder[currentIndex + 1];
+			nextLevelName = placeUnlockOrder[currentIndex + 1];
 		}
 		var val = (float)levelCurrentScore / (float)levelMaxScore;
 		// The unlock must be strictly above MinLevelUnlock; at the default of 0.5, 5 of 10 points
 		// is not enough. It fires at most once per scene load and skips places that are already
 		// unlocked.
-		if(val > MinLevelUnlock && !LevelUnlockShown && !string.IsNullOrEmpty(NextLevelName) 
-			&& !IAPStoreManager.CheckUnlocked (IAPStoreManager.PlacePrefix + NextLevelName))
+		if(val > MinLevelUnlock && !LevelUnlockShown && !string.IsNullOrEmpty(nextLevelName) 
+			&& !IAPStoreManager.CheckUnlocked (IAPStoreManager.PlacePrefix + nextLevelName))
 		{
 			LevelUnlockedPanel.SetActive(true);
 			LevelUnlockShown = true;
@@ -341,9 +341,9 @@ public class Game : MonoBehaviour
 			// so these timers would never fire if time were already frozen.
 			Invoke("ShowRatingPopup", 2);
 			Invoke("StopTime", 2.1f);
-			// Records NextLevelName as unlocked through the store manager, the same key that
+			// Records nextLevelName as unlocked through the store manager, the same key that
 			// CheckUnlocked reads above.
-			IAPStoreManager.SaveUnlocked(IAPStoreManager.PlacePrefix + NextLevelName, false);
+			IAPStoreManager.SaveUnlocked(IAPStoreManager.PlacePrefix + nextLevelName, false);
 		}
 	}
 

@@ -192,23 +192,23 @@ public class HandleObjectAction : MonoBehaviour
 
 			case RideOnTag:
 
-			var sleepTime = 15f;
+			var rideTime = 15f;
 
 			if( CurrentActionObject.GetComponent<RideObjectInteraction>() != null)
 			{
 				// If both components are present, the SWSSplineInteraction time wins because it is
 				// checked last.
-				sleepTime = CurrentActionObject.GetComponent<RideObjectInteraction>().InteractTime;
+				rideTime = CurrentActionObject.GetComponent<RideObjectInteraction>().InteractTime;
 			}
 
 			if( CurrentActionObject.GetComponent<SWSSplineInteraction>() != null)
 			{
-				sleepTime = CurrentActionObject.GetComponent<SWSSplineInteraction>().InteractTime;
+				rideTime = CurrentActionObject.GetComponent<SWSSplineInteraction>().InteractTime;
 			}
-			Debug.Log(sleepTime);
+			Debug.Log(rideTime);
 
 			Invoke("KillJoystick", 0.1f);
-			Invoke("ReturnControllers", sleepTime);
+			Invoke("ReturnControllers", rideTime);
 
 			break;
 
@@ -241,17 +241,17 @@ public class HandleObjectAction : MonoBehaviour
 
 			case ClimbObjectTag:
 
-			var sleepTime2 = 10f;
+			var climbTime = 10f;
 
 			if( CurrentActionObject.GetComponent<ClimbObjectInteraction>() != null)
 			{
 				// The climb's Speed value is used directly as the number of seconds controls stay
 				// hidden.
-				sleepTime2 = CurrentActionObject.GetComponent<ClimbObjectInteraction>().Speed;
+				climbTime = CurrentActionObject.GetComponent<ClimbObjectInteraction>().Speed;
 			}
 
 			Invoke("KillJoystick", 0.1f);
-			Invoke("ReturnControllers", sleepTime2);
+			Invoke("ReturnControllers", climbTime);
 
 			break;
 

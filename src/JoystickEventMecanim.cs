@@ -119,7 +119,7 @@ public class JoystickEventMecanim : MonoBehaviour
 			
 	}
 
-	public void Scratch(GameObject CurrentActionObject)
+	public void Scratch(GameObject currentActionObject)
 	{
 		if(PetAnimator == null)
 		{
@@ -127,7 +127,7 @@ public class JoystickEventMecanim : MonoBehaviour
 		}
 		// Turns to face the object on the horizontal plane only, because the target's height is
 		// replaced by the pet's own y.
-		transform.LookAt (new Vector3(CurrentActionObject.transform.position.x, transform.position.y, CurrentActionObject.transform.position.z));
+		transform.LookAt (new Vector3(currentActionObject.transform.position.x, transform.position.y, currentActionObject.transform.position.z));
 
 		PetAnimator.SetTrigger ("trigger_scratch");
 	}

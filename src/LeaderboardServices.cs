@@ -264,9 +264,9 @@ public class LeaderboardServices : MonoBehaviour
         SetupAchievementList();
 
 
-        bool couldNotInitAndroid = true;
-        bool couldNotInitIos = true;
-        bool couldNotInitAmazon = true;
+        bool supportsLeaderboards = true;
+        bool supportsAchievements = true;
+        bool supportsWhispersync = true;
 
         // Only the first instance in a process hooks the ready events and calls Init.
         if (!AttemptedSignOn)
@@ -274,7 +274,7 @@ public class LeaderboardServices : MonoBehaviour
             AGSClient.ServiceReadyEvent += serviceReadyHandler;
             AGSClient.ServiceNotReadyEvent += serviceNotReadyHandler;
             
-            AGSClient.Init(couldNotInitAndroid, couldNotInitIos ,couldNotInitAmazon );
+            AGSClient.Init(supportsLeaderboards, supportsAchievements ,supportsWhispersync );
             AttemptedSignOn = true;
         }
 
@@ -326,21 +326,21 @@ public class LeaderboardServices : MonoBehaviour
             // Finds the level key whose scene name equals the loaded level. With no match the key
             // is null, which formats as empty and leaves just "petsim_leaderboard". Key "Farm"
             // with isTimeTrial gives "petsim_leaderboardFarm_time_trial".
-            string houseScene = Game.LevelDict.FirstOrDefault(x => x.Value == Application.loadedLevelName).Key;
+            string levelKey = Game.LevelDict.FirstOrDefault(x => x.Value == Application.loadedLevelName).Key;
 
-            string leaderBoardId = string.Format(isTimeTrial ? "petsim_leaderboard{0}_time_trial" : "petsim_leaderboard{0}", houseScene);
+            string leaderboardKey = string.Format(isTimeTrial ? "petsim_leaderboard{0}_time_trial" : "petsim_leaderboard{0}", levelKey);
 
-            Debug.Log(string.Format("Save Score {0} to {1} : {2}", Game.TotalScore, leaderBoardId, leaderBoardId));
+            Debug.Log(string.Format("Save Score {0} to {1} : {2}", Game.TotalScore, leaderboardKey, leaderboardKey));
 
 
             // Submits to the LEADERBOARD_ID that LeaderboardMap holds for the key; unknown keys are
             // only logged and are never sent.
-            if (!LeaderboardMap.ContainsKey(leaderBoardId))
+            if (!LeaderboardMap.ContainsKey(leaderboardKey))
             {
-                Debug.LogWarning("Missing Leaderboard : " + leaderBoardId);
+                Debug.LogWarning("Missing Leaderboard : " + leaderboardKey);
                 return;
             }
-            AGSLeaderboardsClient.SubmitScore(LeaderboardMap[leaderBoardId], isTimeTrial ? Game.TimeTrialScore : Game.TotalScore);
+            AGSLeaderboardsClient.SubmitScore(LeaderboardMap[leaderboardKey], isTimeTrial ? Game.TimeTrialScore : Game.TotalScore);
         }
         
     }

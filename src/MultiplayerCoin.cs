@@ -14,13 +14,13 @@ public class MultiplayerCoin : MonoBehaviour
 	private MeshRenderer renderer;
 	public float ResetTime = 20f;
 	private Vector3 initialPos;
-	private Vector3 intialRot;
+	private Vector3 initialRot;
 
 	// Use this for initialization
 	void Start ()
 	{
 		initialPos = transform.position;
-		intialRot = transform.eulerAngles;
+		initialRot = transform.eulerAngles;
 		collider = GetComponent<BoxCollider> ();
 		renderer = GetComponentInChildren<MeshRenderer> ();
 	}
@@ -53,7 +53,7 @@ public class MultiplayerCoin : MonoBehaviour
 	[PunRPC]
 	public void SetPosRotNetwork(){
 		transform.position = initialPos;
-		transform.eulerAngles = intialRot;
+		transform.eulerAngles = initialRot;
 		collider.enabled = true;
 		renderer.enabled = true;
 	}

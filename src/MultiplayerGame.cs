@@ -136,12 +136,12 @@ public class MultiplayerGame : MonoBehaviour
 
 
 		print ("adding PhotonTransformView");
-		PhotonTransformView photonTransow = gameObject.AddComponent<PhotonTransformView> ();
-		photonTransow.m_PositionModel.SynchronizeEnabled = true;
-		photonTransow.m_RotationModel.SynchronizeEnabled = true;
+		PhotonTransformView photonTransformView = gameObject.AddComponent<PhotonTransformView> ();
+		photonTransformView.m_PositionModel.SynchronizeEnabled = true;
+		photonTransformView.m_RotationModel.SynchronizeEnabled = true;
 		// Replaces the observed list so only the transform and animator are synced.
 		GetComponent<PhotonView> ().ObservedComponents = new List<Component>();
-		GetComponent<PhotonView> ().ObservedComponents.Add (photonTransow);
+		GetComponent<PhotonView> ().ObservedComponents.Add (photonTransformView);
 		GetComponent<PhotonView> ().ObservedComponents.Add (GetComponentInChildren<PhotonAnimatorView> ());
 
 		UpdateNumPlayers();
@@ -164,13 +164,13 @@ public class MultiplayerGame : MonoBehaviour
 		if (!string.IsNullOrEmpty(accessoryName) && accessoryName.ToLower() != "none")
 		{
 			Debug.Log("accessoryName : " + accessoryName);
-			WearItems wearPoint = (GameExtensions.FindChildByName(GameExtensions.FindChildByName(this.transform, petName), "WearItems")).GetComponent<WearItems>();
-			wearPoint.WearHatPoint = (GameExtensions.FindChildByName(GameExtensions.FindChildByName(this.transform, petName), "HatPoint")).gameObject;
-			wearPoint.WearGlassesPoint = (GameExtensions.FindChildByName(GameExtensions.FindChildByName(this.transform, petName), "GlassesPoint")).gameObject;
-			wearPoint.WearMoustachePoint = (GameExtensions.FindChildByName(GameExtensions.FindChildByName(this.transform, petName), "MoustachePoint")).gameObject;
+			WearItems wearItems = (GameExtensions.FindChildByName(GameExtensions.FindChildByName(this.transform, petName), "WearItems")).GetComponent<WearItems>();
+			wearItems.WearHatPoint = (GameExtensions.FindChildByName(GameExtensions.FindChildByName(this.transform, petName), "HatPoint")).gameObject;
+			wearItems.WearGlassesPoint = (GameExtensions.FindChildByName(GameExtensions.FindChildByName(this.transform, petName), "GlassesPoint")).gameObject;
+			wearItems.WearMoustachePoint = (GameExtensions.FindChildByName(GameExtensions.FindChildByName(this.transform, petName), "MoustachePoint")).gameObject;
 			// Loads the prefab from Resources/Accessories/<accessoryName>.
 			GameObject accessory = Instantiate(Resources.Load(string.Format("{0}/{1}", "Accessories", accessoryName), typeof(GameObject))) as GameObject;
-			wearPoint.StartMenuWearItem(accessory);
+			wearItems.StartMenuWearItem(accessory);
 		}
 	}
 

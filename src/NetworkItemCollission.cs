@@ -9,7 +9,7 @@ public class NetworkItemCollission : MonoBehaviour
 
     private Rigidbody rigidbody;
     private Vector3 initialPos;
-    private Vector3 intialRot;
+    private Vector3 initialRot;
     public float UpForce = 5f;
     public float ResetTime = 10;
     public bool DoResetAfterTime = true;
@@ -20,7 +20,7 @@ public class NetworkItemCollission : MonoBehaviour
     {
         this.rigidbody = GetComponent<Rigidbody>();
         this.initialPos = transform.position;
-        this.intialRot = transform.eulerAngles;
+        this.initialRot = transform.eulerAngles;
     }
 
     void OnCollisionEnter(Collision collision)
@@ -63,7 +63,7 @@ public class NetworkItemCollission : MonoBehaviour
     public void SetPosRotNetwork()
     {
         transform.position = initialPos;
-        transform.eulerAngles = intialRot;
+        transform.eulerAngles = initialRot;
         if (GetComponent<NetworkItemCollission>())
             GetComponent<NetworkItemCollission>().Collided = false;
     }

@@ -75,7 +75,7 @@ public class Rate : MonoBehaviour
 	}
 
 	
-	void OnDestory()
+	void OnDestroy()
 	{
 		UniRate.Instance.OnPromptedForRating -= ShowRatingPrompt;		
 	}

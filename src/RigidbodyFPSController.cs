@@ -20,7 +20,7 @@ public class RigidbodyFPSController : MonoBehaviour {
 	
 	private CapsuleCollider bodyCollider;
 	private Vector3 bodyColliderCenter;
-	private float bodyBolliderHeight;
+	private float bodyColliderHeight;
 	public bool grounded = false;
 	public float gravity = 10.0f;
 	public bool canJump = true;
@@ -39,7 +39,7 @@ public class RigidbodyFPSController : MonoBehaviour {
 		joystickEvent = GetComponent<JoystickEventMecanim>();
 		bodyCollider = GetComponent<CapsuleCollider> ();
 		bodyColliderCenter = bodyCollider.center;
-		bodyBolliderHeight = bodyCollider.height;
+		bodyColliderHeight = bodyCollider.height;
 	}
 
 	void FixedUpdate ()
@@ -121,12 +121,12 @@ public class RigidbodyFPSController : MonoBehaviour {
 		}
 		// For 0.25 seconds the collider is 0.25 taller and shifted -0.1 on z. It is then restored
 		// to the values saved in Start.
-		bodyCollider.height = bodyBolliderHeight + .25f;
+		bodyCollider.height = bodyColliderHeight + .25f;
 		float bodyOffset = -.1f;
 		bodyCollider.center = new Vector3 (bodyColliderCenter.x, bodyColliderCenter.y, bodyColliderCenter.z + bodyOffset);
 		yield return new WaitForSeconds (.25f);
 		bodyCollider.center = bodyColliderCenter;
-		bodyCollider.height = bodyBolliderHeight;
+		bodyCollider.height = bodyColliderHeight;
 	}
 
 	void OnCollisionStay () {
