@@ -43,7 +43,7 @@ public class CoinGemSpawner : MonoBehaviour
 		NumCoinsToSpawn = Mathf.Min (coinSpawnTransforms.Length, NumCoinsToSpawn);
 
 		for (int j = 0; j < NumCoinsToSpawn; j++) {
-			GameObject coin = Instantiate (CoinPrefab) as GameObject;
+			GameObject coin = Instantiate (CoinPrefab);
 			coin.transform.parent = coinSpawnTransforms [j];
 			coin.transform.localPosition = Vector3.zero;
 		}
@@ -66,7 +66,7 @@ public class CoinGemSpawner : MonoBehaviour
 		NumDiamondsToSpawn = Mathf.Min (diamondSpawnTransforms.Length, NumDiamondsToSpawn);
 
 		for (int j = 0; j < NumDiamondsToSpawn; j++) {
-			GameObject diamond = Instantiate (DiamondPrefab) as GameObject;
+			GameObject diamond = Instantiate (DiamondPrefab);
 			diamond.transform.parent = diamondSpawnTransforms [j];
 			diamond.transform.localPosition = Vector3.zero;
 		}

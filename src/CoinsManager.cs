@@ -62,7 +62,7 @@ public class CoinsManager : MonoBehaviour
 
 		Game.Instance.PlayCoinCollectSound ();
 
-		GameObject diamondParticle = Instantiate (Game.Instance.DiamondParticlePrefab) as GameObject;
+		GameObject diamondParticle = Instantiate (Game.Instance.DiamondParticlePrefab);
 		diamondParticle.transform.position = position;
 	}
 

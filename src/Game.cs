@@ -495,7 +495,7 @@ public class Game : MonoBehaviour
 
 	public void ShowScore(string itemName, int itemScore)
 	{
-		var textgo = Instantiate(ScoreTextPrefab) as GameObject;
+		var textgo = Instantiate(ScoreTextPrefab);
 		textgo.transform.parent = ScoreTextParent.transform;
 		// Starts 400 units left of the parent. Over 2 s it rises to y 600 and is then destroyed,
 		// while it fades out in the first second.

@@ -49,7 +49,6 @@ public static class GameExtensions
     {
         // Puts a space before each capital or digit that starts a new word and lowercases it, e.g.
         // "GlassBreak2" becomes "Glass break 2".
-        string result = Regex.Replace(value, "(?<=[a-z])(?<x>[A-Z])|(?<=.)(?<x>[A-Z])(?=[a-z])|(?<=[^0-9])(?<x>[0-9])(?=.)", m => " " + m.Value.ToLower());
-        return result;
+        return Regex.Replace(value, "(?<=[a-z])(?<x>[A-Z])|(?<=.)(?<x>[A-Z])(?=[a-z])|(?<=[^0-9])(?<x>[0-9])(?=.)", m => " " + m.Value.ToLower());
     }
 }

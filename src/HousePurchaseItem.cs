@@ -46,9 +46,9 @@ public class HousePurchaseItem : MonoBehaviour
 
 		BuildHouseGame.Instance.ShowItemsPanel.SetActive (true);
 		foreach (HouseItem item in HouseItems) {
-			GameObject o = Instantiate (BuildHouseGame.Instance.HouseItemScrollPrefab) as GameObject;
+			GameObject o = Instantiate (BuildHouseGame.Instance.HouseItemScrollPrefab);
 
-			GameObject model = Instantiate (item.ItemModel, o.transform) as GameObject;
+			GameObject model = Instantiate (item.ItemModel, o.transform);
 			// Each preview model gets a click handler that reports its model name back to this
 			// slot.
 			HouseItemForPurchase hip = model.AddComponent<HouseItemForPurchase> ();
@@ -161,7 +161,7 @@ public class HousePurchaseItem : MonoBehaviour
 
 		foreach (HouseItem item in HouseItems) {
 			if (item.ItemModel.name == itemName) {
-				GameObject o = Instantiate (item.ItemModel, Placement) as GameObject;
+				GameObject o = Instantiate (item.ItemModel, Placement);
 				o.transform.localScale = Vector3.one;
 				o.transform.localPosition = Vector3.zero;
 				o.transform.localEulerAngles = Vector3.zero;

@@ -99,7 +99,7 @@ public class MultiplayerGame : MonoBehaviour
         });
 		LoadingText.enabled = false;
 
-		MapPlayerCircle = Instantiate(MapPlayerCirclePrefab, transform) as GameObject;
+		MapPlayerCircle = Instantiate(MapPlayerCirclePrefab, transform);
 	}
 
 	[PunRPC]

@@ -14,9 +14,7 @@ public class RedirectCheck : MonoBehaviour {
 		Debug.Log ("init ad");
 		Invoke ("PlayAds", 2.0f);
 		RedirectPanel.SetActive (false);
-		var requestURL = ConfigURL;
-		
-		WWW www = new WWW(requestURL);
+		WWW www = new WWW(ConfigURL);
 		
 		StartCoroutine(WaitForRequest(www));
 	}

@@ -123,10 +123,7 @@ public class Shop : MonoBehaviour
 
 	IEnumerator ShowStoreLoading ()
 	{
-		float timeWait = 5f;
-
-		// The effective wait is 0.5 seconds; the 5 set just above is overwritten.
-		timeWait = 0.5f;
+		float timeWait = 0.5f;
 
 		LoadingIcon.SetActive (true);
 		yield return new WaitForSeconds (timeWait);
