@@ -6,10 +6,6 @@ public class AnimalFriendUnlockInteraction : Interaction
 {
 	public GameObject UnlockParticles;
 
-	public AnimalFriendUnlockInteraction()
-	{
-	}
-
 	private void Start()
 	{
 	}

@@ -18,7 +18,7 @@ public class JoystickEventMecanim : MonoBehaviour
 		
 		// Keeps the first Animator found on this object or its children. The others are only
 		// printed.
-		PetAnimator = GetComponentInChildren<Animator> ();;
+		PetAnimator = GetComponentInChildren<Animator> ();
 
 		foreach(Animator anim in GetComponentsInChildren<Animator>())
 		{

@@ -1,10 +1,7 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class MapItemClick : MonoBehaviour
 {
-	static Dictionary<string, int> kb;
-
 	void Start()
 	{
 	}

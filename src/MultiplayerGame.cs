@@ -155,7 +155,7 @@ public class MultiplayerGame : MonoBehaviour
 	[PunRPC]
 	void LoadAccessories(string petName, string accessoryName)
 	{
-		print("LoadAccessories name : " +base.transform.name);
+		print("LoadAccessories name : " +transform.name);
 		print("LoadAccessories find child : " + GameExtensions.FindChildByName(this.transform, petName));
 
 		Debug.Log("PunRPC LoadAccessories " + accessoryName + " " + GetComponent<PhotonView>().isMine);
