@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 12 and 20: pet control, and the scene effects.
+/// Pet control, and the scene effects.
 /// </summary>
 public class ControlTests : EngineTest
 {

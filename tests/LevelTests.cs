@@ -4,8 +4,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 6: level start, acting on objects, progress and unlocks, achievements, the time trial
-/// and level loading, played in the house level as the example builds it.
+/// Level start, acting on objects, progress and unlocks, achievements, the time trial and level
+/// loading, played in the house level as the example builds it.
 /// </summary>
 public class LevelTests : EngineTest
 {

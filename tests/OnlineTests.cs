@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 15 and 16: the online session and its round timer, in the room of the Photon stand-in.
+/// The online session and its round timer, in the room of the Photon stand-in.
 /// </summary>
 public class OnlineTests : EngineTest
 {

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 13 and 14: people reacting to the pet, and the object interactions.
+/// People reacting to the pet, and the object interactions.
 /// </summary>
 public class PeopleTests : EngineTest
 {

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 7 to 11 and 17: coins and gems, house decorating, the shop, rating, sharing and the map.
+/// Coins and gems, house decorating, the shop, rating, sharing and the map.
 /// </summary>
 public class StoreTests : EngineTest
 {

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 18 and 19: the redirect check over HTTP, and which rooms are shown.
+/// The redirect check over HTTP, and which rooms are shown.
 /// </summary>
 public class WorldTests : EngineTest
 {
